@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.IO;
+using System.Security.Cryptography;
+using System.Runtime.Serialization.Formatters;
+using System.Runtime.Serialization.Formatters.Binary;
+using System;
+
+
+public class Serialization
+{
+	public static bool dataIsNull = false;
+	public static String error;
+	public GameSaveStruct deserialization(byte[] data)
+	{
+				
+		dataIsNull = false;
+		GameSaveStruct newData = new GameSaveStruct();
+		
+
+				
+		BinaryFormatter deSerializer=new BinaryFormatter();
+		
+		try {
+				using (MemoryStream stream = new MemoryStream(data)) {
+						newData = (GameSaveStruct)deSerializer.Deserialize (stream);
+				}
+		} catch (Exception ex) {
+				error = ex.Message;
+				dataIsNull = true;
+				
+		}
+				
+		return newData;
+		
+	}
+	
+	
+	
+	
+	public byte[] serialization(GameSaveStruct newData)
+	{
+		BinaryFormatter Serializer = new BinaryFormatter ();
+		byte[] array;
+		using (MemoryStream stream = new MemoryStream ()) {
+			Serializer.Serialize (stream, newData);
+			array = stream.ToArray ();
+		}
+
+		return array;
+	}
+	
+
+
+}
