@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-public enum JWheelDrive { Front, Back, All }
 
 
 

@@ -5,10 +5,12 @@ public class SignalOnPress : MonoBehaviour,IPointerDownHandler, IPointerUpHandle
 	public static bool signaling;
 	public void OnPointerDown(PointerEventData eventData)
 	{
+		signaling = true;
 	}
 	
 	public void OnPointerUp(PointerEventData eventData)
 	{
+		signaling = false;
 	}
 	
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class tracks : MonoBehaviour {
+
+	[System.Serializable]
+	public class Track {
+		public GameObject trackGO;
+		public GameObject trafficGO;
+	}
+	public Track[] track = new Track[0];
+}
