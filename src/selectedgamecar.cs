@@ -33,11 +33,12 @@ public class selectedgamecar : MonoBehaviour {
 
 	void Update () {
 		GameObject car = selectedCar;
-		// A newly selected car only sets the reference point.
+		// Measured within the cars' parent, which the road setup moves as a whole; a newly
+		// selected car only sets the reference point.
 		if (car != null && car == lastCar)
-			distance += Vector3.Distance(car.transform.position, lastPosition);
+			distance += Vector3.Distance(car.transform.localPosition, lastPosition);
 		lastCar = car;
 		if (car != null)
-			lastPosition = car.transform.position;
+			lastPosition = car.transform.localPosition;
 	}
 }

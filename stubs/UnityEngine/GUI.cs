@@ -14,7 +14,10 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static GUISkin skin;
+		static GUISkin skinValue;
+		static readonly GUISkin defaultSkin = new GUISkin();
+		// A skin set to null falls back to the default one.
+		public static GUISkin skin { get { return skinValue ?? defaultSkin; } set { skinValue = value; } }
 		public static Color color = Color.white;
 		public static Matrix4x4 matrix;
 		// The host's click for this frame, in screen coordinates; cleared after the frame.
