@@ -40,11 +40,12 @@ public class CloudTests : TestBase
 
 	static void Cloud(byte[] data, int seconds) => InMemorySavedGameClient.Put("save", data, TimeSpan.FromSeconds(seconds));
 
-	// J23/J29: local ahead: the prefs are serialized and committed with the play time.
+	// J23/J29: local not behind (a tie): the prefs are serialized and committed with the play time.
 	[Fact]
-	public void LocalAheadUploadsPrefsWithPlayTime()
+	public void LocalNotBehindUploadsPrefsWithPlayTime()
 	{
 		PlayerPrefs.SetInt("timeplayed", 100);
+		Cloud(new byte[] { 9 }, 100);
 		PlayerPrefs.SetInt("highwayracer_record", 500);
 		PlayerPrefs.SetInt("currentcar1status", 1);
 		PlayerPrefs.SetInt("selectedcar", 1);

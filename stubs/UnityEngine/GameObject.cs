@@ -21,7 +21,7 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			components.Add(new Transform { gameObject = this });
+			components.Add(new Transform { gameObject = this, name = name });
 			scene.Add(this);
 		}
 
