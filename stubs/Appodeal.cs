@@ -39,10 +39,6 @@ namespace AppodealAds.Unity.Api
         public static int confirmedTypes;
         /// <summary>The ad type of the last successful show; 0 when none.</summary>
         public static int lastShown;
-        /// <summary>The app key passed to initialize.</summary>
-        public static string appKey;
-        /// <summary>Whether disableLocationPermissionCheck was called.</summary>
-        public static bool locationPermissionCheckDisabled;
         /// <summary>Network names passed to disableNetwork, in call order.</summary>
         public static List<string> disabledNetworks = new List<string>();
 
@@ -55,8 +51,6 @@ namespace AppodealAds.Unity.Api
             initializedTypes = 0;
             confirmedTypes = 0;
             lastShown = 0;
-            appKey = null;
-            locationPermissionCheckDisabled = false;
             disabledNetworks.Clear();
             interstitialListener = null;
             skippableVideoListener = null;
@@ -69,7 +63,6 @@ namespace AppodealAds.Unity.Api
 
         public static void disableLocationPermissionCheck()
         {
-            locationPermissionCheckDisabled = true;
         }
 
         public static void disableNetwork(string network)
@@ -79,7 +72,6 @@ namespace AppodealAds.Unity.Api
 
         public static void initialize(string appKey, int adTypes)
         {
-            Appodeal.appKey = appKey;
             initializedTypes |= adTypes;
         }
 

@@ -52,7 +52,6 @@ namespace GooglePlayGames
         {
             signInSucceeds = true;
             signInAttempts = 0;
-            Instance.user.authenticated = false;
             InMemorySavedGameClient.Reset();
         }
 
@@ -67,36 +66,21 @@ namespace GooglePlayGames
         }
     }
 
-    /// <summary>A player's public profile.</summary>
+    /// <summary>A player's public profile (bare: the first commit's Player derives from it).</summary>
     public class PlayGamesUserProfile
     {
         public PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
         {
-            userName = displayName;
-            id = playerId;
-            AvatarURL = avatarUrl;
         }
-
-        public string userName { get; protected set; }
-        public string id { get; protected set; }
-        public string AvatarURL { get; protected set; }
     }
 
     /// <summary>The signed-in player; Authenticate answers at once, per PlayGamesPlatform.signInSucceeds.</summary>
-    public class PlayGamesLocalUser : PlayGamesUserProfile, ILocalUser
+    public class PlayGamesLocalUser : ILocalUser
     {
-        public bool authenticated;
-
-        internal PlayGamesLocalUser()
-            : base("Player", "local", string.Empty)
-        {
-        }
-
         public void Authenticate(Action<bool> callback)
         {
             PlayGamesPlatform.signInAttempts++;
             bool success = PlayGamesPlatform.signInSucceeds;
-            authenticated = success;
             if (callback != null)
             {
                 callback(success);

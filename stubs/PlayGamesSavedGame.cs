@@ -26,7 +26,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         string Filename { get; }
         TimeSpan TotalTimePlayed { get; }
-        bool IsOpen { get; }
     }
 
     /// <summary>Changes to a save's metadata made with a commit.</summary>
@@ -87,16 +86,14 @@ namespace GooglePlayGames.BasicApi.SavedGame
     /// <summary>Metadata of one save as handed to callbacks.</summary>
     public class InMemorySavedGameMetadata : ISavedGameMetadata
     {
-        public InMemorySavedGameMetadata(string filename, TimeSpan totalTimePlayed, bool isOpen)
+        public InMemorySavedGameMetadata(string filename, TimeSpan totalTimePlayed)
         {
             Filename = filename;
             TotalTimePlayed = totalTimePlayed;
-            IsOpen = isOpen;
         }
 
         public string Filename { get; private set; }
         public TimeSpan TotalTimePlayed { get; private set; }
-        public bool IsOpen { get; private set; }
     }
 
     /// <summary>The saved-game client behind PlayGamesPlatform.SavedGame.</summary>
@@ -172,7 +169,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 Put(filename, new byte[0], TimeSpan.Zero);
             }
             callback(SavedGameRequestStatus.Success,
-                new InMemorySavedGameMetadata(filename, saves[filename].played, true));
+                new InMemorySavedGameMetadata(filename, saves[filename].played));
         }
 
         public void ReadBinaryData(ISavedGameMetadata metadata,
@@ -201,7 +198,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             }
             Put(metadata.Filename, updatedBinaryData, played);
             callback(SavedGameRequestStatus.Success,
-                new InMemorySavedGameMetadata(metadata.Filename, played, false));
+                new InMemorySavedGameMetadata(metadata.Filename, played));
         }
 
         public void Delete(ISavedGameMetadata metadata)

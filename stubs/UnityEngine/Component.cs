@@ -41,8 +41,6 @@ namespace UnityEngine
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		internal bool Has(string methodName) { return Find(GetType(), methodName) != null; }
-
 		internal void Call(string methodName, object value = null)
 		{
 			MethodInfo m = Find(GetType(), methodName);

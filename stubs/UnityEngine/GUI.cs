@@ -46,7 +46,7 @@ namespace UnityEngine
 	{
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
 		{
-			GUI.matrix = new Matrix4x4 { angle = GUI.matrix.angle + angle, pivot = pivotPoint };
+			GUI.matrix = new Matrix4x4 { angle = GUI.matrix.angle + angle };
 		}
 	}
 }

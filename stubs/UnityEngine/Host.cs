@@ -90,7 +90,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 
@@ -101,13 +100,11 @@ namespace UnityEngine
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
 			realtimeSinceStartup += frameTime;
-			frameCount++;
 		}
 
 		internal static void Reset()
 		{
 			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0;
-			frameCount = 0;
 			timeScale = 1;
 			fixedDeltaTime = 0.02f;
 		}

@@ -182,11 +182,10 @@ namespace UnityEngine
 		public bool Contains(Vector2 point) { return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height; }
 	}
 
-	// A 2D rotation and offset, which is all the GUI matrix takes here.
+	// A rotation in the screen plane, which is all the GUI matrix takes here.
 	public struct Matrix4x4
 	{
 		public float angle;
-		public Vector2 pivot;
 	}
 
 	public static class Random

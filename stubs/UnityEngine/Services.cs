@@ -107,7 +107,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) { return store.TryGetValue(key, out object v) && v is float ? (float)v : defaultValue; }
 		public static void SetInt(string key, int value) { store[key] = value; }
 		public static void SetFloat(string key, float value) { store[key] = value; }
-		public static bool HasKey(string key) { return store.ContainsKey(key); }
 		public static void DeleteAll() { store.Clear(); }
 	}
 
