@@ -159,11 +159,10 @@ public static class Program
 			car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, speed);
 			float before = car.transform.position.z;
 			car.transform.position += new Vector3(0, 0, speed * dt);
-			if (roads.transition != null)
-				foreach (CreateRoads.Transitions module in roads.transition)
-					foreach (GameObject gate in new[] { module.RoadForwardTransition, module.RoadBackwardTransition })
-						if (gate.activeInHierarchy && before < gate.transform.position.z && car.transform.position.z >= gate.transform.position.z)
-							gate.SendMessage("OnTriggerEnter", car.GetComponent<BoxCollider>());
+			foreach (CreateRoads.Transitions module in roads.transition)
+				foreach (GameObject gate in new[] { module.RoadForwardTransition, module.RoadBackwardTransition })
+					if (gate.activeInHierarchy && before < gate.transform.position.z && car.transform.position.z >= gate.transform.position.z)
+						gate.SendMessage("OnTriggerEnter", car.GetComponent<BoxCollider>());
 			Host.RunFrame(dt);
 		}
 		throttle.OnPointerUp(new PointerEventData(EventSystem.current));
@@ -193,7 +192,6 @@ public static class Program
 		Box(car, new Vector3(2, 1.5f, 4.5f), "Car");
 		trafic drive = car.AddComponent<trafic>();
 		drive.multipleCars = true;
-		drive.wheels = new GameObject[0];
 		drive.carprefab = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{

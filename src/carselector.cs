@@ -7,7 +7,7 @@ public class carselector : MonoBehaviour {
 		public GameObject gameCar;
 		public GameObject dashboard;
 	}
-	public MenuCar[] menuCars = new MenuCar[0];
+	public MenuCar[] menuCars;
 
 	// Public so SynchronizationManager can refresh the menu after loading a cloud save.
 	public void OnEnable () {

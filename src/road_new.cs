@@ -8,8 +8,8 @@ public class road_new : MonoBehaviour {
 
 	public GameObject ModuleChangeZ;
 	public float zPositionAdd;
-	public GameObject[] activate = new GameObject[0];
-	public GameObject[] deactivate = new GameObject[0];
+	public GameObject[] activate;
+	public GameObject[] deactivate;
 
 	void OnTriggerEnter (Collider other) {
 		if (other.tag != "Player")

@@ -7,5 +7,5 @@ public class tracks : MonoBehaviour {
 		public GameObject trackGO;
 		public GameObject trafficGO;
 	}
-	public Track[] track = new Track[0];
+	public Track[] track;
 }

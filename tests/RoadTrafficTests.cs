@@ -42,7 +42,7 @@ public class RoadTrafficTests : TestBase
 		if (volume > 0) PlayerPrefs.SetInt("trafficvolume", volume);
 		GameObject prefab = Box(Make("Car", Make("Prefabs", null, false)), "Car");
 		var t = Add<trafic>(prefab);
-		(t.wheels, t.multipleCars, t.carprefab) = (new GameObject[0], true, new GameObject[2]);
+		(t.multipleCars, t.carprefab) = (true, new GameObject[2]);
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject body = t.carprefab[i] = Make("Body" + i, prefab);

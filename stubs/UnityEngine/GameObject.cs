@@ -80,6 +80,9 @@ namespace UnityEngine
 		internal Component AddComponentRaw(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
+			// As a saved scene has them, a serialized array is empty rather than missing.
+			foreach (var f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+				if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			c.gameObject = this;
 			c.name = name;
 			components.Add(c);
