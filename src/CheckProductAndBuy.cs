@@ -141,6 +141,7 @@ public class CheckProductAndBuy : MonoBehaviour
 				newrecord = record - slowmotionPrice;
 				PlayerPrefs.SetInt("highwayracer_record",newrecord);
 
+				thisButton.enabled = false;
 				price.SetActive(false);
 				unlocked.SetActive(true);
 
@@ -164,6 +165,7 @@ public class CheckProductAndBuy : MonoBehaviour
 				newrecord = record - nitroPrice;
 				PlayerPrefs.SetInt("highwayracer_record",newrecord);
 				
+				thisButton.enabled = false;
 				price.SetActive(false);
 				unlocked.SetActive(true);
 
@@ -186,6 +188,7 @@ public class CheckProductAndBuy : MonoBehaviour
 				newrecord = record - freeridePrice;
 				PlayerPrefs.SetInt("highwayracer_record",newrecord);
 				
+				thisButton.enabled = false;
 				price.SetActive(false);
 				unlocked.SetActive(true);
 

@@ -7,12 +7,12 @@ public class MyRealTimePlayed : MonoBehaviour {
 
 	public static MyRealTimePlayed obj;
 
-	// realtimeSinceStartup up to which time has been counted; the fraction past it waits for the next call.
-	private float counted;
+	// realtimeSinceStartup up to which time has been counted, shared by every copy so that a level
+	// load loses nothing; the fraction past it waits for the next call.
+	private static float counted;
 
 	void Awake () {
 		obj = this;
-		counted = Time.realtimeSinceStartup;
 	}
 
 	public int GetTimePlayedAndUpdatePPrefs () {

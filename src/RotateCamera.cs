@@ -6,21 +6,38 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class RotateCamera : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 
-	public static bool existTouch;
-	public static int idTouch;
+	// The finger that pressed the panel; -1 while none drags.
+	static int fingerId = -1;
+
+	public static bool existTouch {
+		get { return idTouch >= 0; }
+	}
+
+	// The index of the pressing finger's touch in this frame's Input.touches, which shift when
+	// another finger lifts; once that finger no longer touches, the drag is over and this is -1.
+	public static int idTouch {
+		get {
+			for (int i = 0; i < Input.touchCount; i++) {
+				if (Input.GetTouch(i).fingerId == fingerId) {
+					return i;
+				}
+			}
+			fingerId = -1;
+			return -1;
+		}
+	}
 
 	public void OnPointerDown (PointerEventData eventData) {
-		// Only a press by an actual touch counts, so idTouch is always a valid index.
+		// Only a press by an actual touch starts a drag.
 		for (int i = 0; i < Input.touchCount; i++) {
 			if (Input.GetTouch(i).fingerId == eventData.pointerId) {
-				idTouch = i;
-				existTouch = true;
+				fingerId = eventData.pointerId;
 				return;
 			}
 		}
 	}
 
 	public void OnPointerUp (PointerEventData eventData) {
-		existTouch = false;
+		fingerId = -1;
 	}
 }

@@ -152,6 +152,22 @@ public class CloudTests : TestBase
 		Assert.Equal(1, InMemorySavedGameClient.openCalls);
 	}
 
+	// J23: the seconds played before a level load (a new play-time copy) are in the next sync's time.
+	[Fact]
+	public void PlayTimeSurvivesALevelLoad()
+	{
+		PlayerPrefs.SetInt("timeplayed", 6000);
+		Cloud(new byte[] { 9 }, 6000);
+		Scene();
+		Frames(1);
+		Frames(1, 20);
+		Application.LoadLevel(0);
+		Scene();
+		Frames(1, 5);
+		SynchronizationManager.obj.StartSyncronize();
+		Assert.Equal(6025, InMemorySavedGameClient.GetPlayedTime("save").TotalSeconds);
+	}
+
 	// J24: only the exact phrase deletes the cloud save; the field shows the I2 texts.
 	[Theory]
 	[InlineData("DELETE CLOUD DATA", "was_deleted", false)]

@@ -95,7 +95,7 @@ public class DrivingTests : TestBase
 		Assert.Equal(351, cam.transform.eulerAngles.z, 2);
 	}
 
-	// J10 rule: the press's finger adds delta / screen width (inches) x xSpeed, signed; a release stops it.
+	// J10 rule: the press's finger adds delta / screen width (inches) x xSpeed, signed, after another finger lifts too; a release stops it.
 	[Theory]
 	[InlineData(80, 0.125)]
 	[InlineData(-80, -0.125)]
@@ -109,9 +109,12 @@ public class DrivingTests : TestBase
 		panel.OnPointerDown(Finger);
 		Frames(1);
 		Assert.Equal(angle, cam.defaultAngle, 4);
+		Input.touches = new[] { Input.touches[1] };
+		Frames(1);
+		Assert.Equal(2 * angle, cam.defaultAngle, 4);
 		panel.OnPointerUp(Finger);
 		Frames(1);
-		Assert.Equal(angle, cam.defaultAngle, 4);
+		Assert.Equal(2 * angle, cam.defaultAngle, 4);
 	}
 
 	// J10 rule: the field of view widens by the car Rigidbody's speed x zoomRatio.

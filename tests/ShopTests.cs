@@ -62,7 +62,7 @@ public class ShopTests : TestBase
 		return button.GetComponent<CheckProductAndBuy>();
 	}
 
-	// J15: the price buys it (0 left, synced, owned on restart: collider off); one short: no-money menu, no change.
+	// J15: the price buys it (0 left, synced, collider off: a second tap charges nothing); one short: no-money menu, no change, still buyable.
 	[Theory]
 	[InlineData(ShopProductType.slowmotion, 300, 300)]
 	[InlineData(ShopProductType.nitro, 200, 200)]
@@ -82,8 +82,9 @@ public class ShopTests : TestBase
 		Assert.Equal(bought ? "1001" : "0110", On(unlocked, priceGO, shop.noMoneyMenu, shop.shopMenu));
 		Assert.Equal(bought, FlatOdometer.needUpdatePoints);
 		Assert.Equal(bought, InMemorySavedGameClient.Exists("save") && Uploaded() == 0);
-		buy.Start();
-		Assert.Equal(!bought, buy.GetComponent<BoxCollider>().enabled);
+		SetPoints(price);
+		if (buy.GetComponent<BoxCollider>().enabled) buy.SendMessage("OnClick"); // NGUI clicks only an enabled collider
+		Assert.Equal(bought ? price : 0, Points());
 	}
 
 	static T Track<T>() where T : MonoBehaviour

@@ -18,6 +18,8 @@ public abstract class TestBase
 		PlayGamesPlatform.Reset();
 		Static(typeof(SynchronizationManager), "isFirstStart", true);
 		Static(typeof(InterstitialLoad), "second", false);
+		Static(typeof(MyRealTimePlayed), "counted", 0f);
+		Static(typeof(RotateCamera), "fingerId", -1);
 		SynchronizationManager.obj = null;
 		InterstitialShow.obj = null;
 		MyRealTimePlayed.obj = null;
@@ -26,7 +28,6 @@ public abstract class TestBase
 		GameController.timeStep = 0.02f;
 		GameController.restartStatus = 0;
 		GameController.recordingDisable = 0;
-		RotateCamera.existTouch = false;
 		SignalOnPress.signaling = false;
 	}
 
