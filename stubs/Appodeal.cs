@@ -43,7 +43,6 @@ namespace AppodealAds.Unity.Api
         public static List<string> disabledNetworks = new List<string>();
 
         static IInterstitialAdListener interstitialListener;
-        static ISkippableVideoAdListener skippableVideoListener;
 
         /// <summary>Stand-in only: forgets everything, listeners included.</summary>
         public static void Reset()
@@ -53,7 +52,6 @@ namespace AppodealAds.Unity.Api
             lastShown = 0;
             disabledNetworks.Clear();
             interstitialListener = null;
-            skippableVideoListener = null;
         }
 
         public static void confirm(int adTypes)
@@ -97,12 +95,6 @@ namespace AppodealAds.Unity.Api
                 interstitialListener.onInterstitialShown();
                 interstitialListener.onInterstitialClosed();
             }
-            else if (adType == SKIPPABLE_VIDEO && skippableVideoListener != null)
-            {
-                skippableVideoListener.onSkippableVideoShown();
-                skippableVideoListener.onSkippableVideoFinished();
-                skippableVideoListener.onSkippableVideoClosed();
-            }
             return true;
         }
 
@@ -111,9 +103,9 @@ namespace AppodealAds.Unity.Api
             interstitialListener = listener;
         }
 
+        // No skippable video is shown here, so its listener is never called.
         public static void setSkippableVideoCallbacks(ISkippableVideoAdListener listener)
         {
-            skippableVideoListener = listener;
         }
     }
 }

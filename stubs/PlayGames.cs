@@ -45,8 +45,8 @@ namespace GooglePlayGames
         }
 
         /// <summary>
-        /// Stand-in only: sign-in succeeds again, the attempt count and the signed-in flag clear,
-        /// and the in-memory saves are emptied.
+        /// Stand-in only: sign-in succeeds again, the attempt count clears, and the in-memory saves
+        /// are emptied.
         /// </summary>
         public static void Reset()
         {
@@ -66,7 +66,7 @@ namespace GooglePlayGames
         }
     }
 
-    /// <summary>A player's public profile (bare: the first commit's Player derives from it).</summary>
+    /// <summary>A player's public profile (bare: the project's Multiplayer.Player derives from it).</summary>
     public class PlayGamesUserProfile
     {
         public PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
@@ -103,17 +103,17 @@ namespace GooglePlayGames.BasicApi
         Timeout = -5
     }
 
-    /// <summary>Bare: named by the first commit, no values used.</summary>
+    /// <summary>Bare: named by IClientImpl's GetPlayerStats, no values used.</summary>
     public enum CommonStatusCodes
     {
     }
 
-    /// <summary>Bare: named by the first commit.</summary>
+    /// <summary>Bare: named by IClientImpl and the Stats bindings.</summary>
     public class PlayerStats
     {
     }
 
-    /// <summary>Bare: named by the first commit.</summary>
+    /// <summary>Bare: named by IClientImpl.</summary>
     public class PlayGamesClientConfiguration
     {
     }

@@ -1,5 +1,5 @@
 // Stand-in for Google Play Games and its Android Java bindings (Com.Google.Android.Gms): bare
-// declarations of the types the first commit's GooglePlayGames and Com.Google files name, so the
+// declarations of the types the project's GooglePlayGames and Com.Google files name, so the
 // namespaces and names exist. Nothing here is called.
 
 namespace GooglePlayGames.Native.PInvoke

@@ -95,7 +95,7 @@ public class OptionsTests : TestBase
 		return g;
 	}
 
-	// J22: Tab moves down the selectables, focusing an input field, and wraps to the first at the bottom.
+	// J22: Tab moves down the selectables, focusing an input field until Tab leaves it, and wraps to the first at the bottom.
 	[Fact]
 	public void TabMovesDownAndWrapsAtTheBottom()
 	{
@@ -109,7 +109,7 @@ public class OptionsTests : TestBase
 			Input.PressKey(KeyCode.Tab);
 			Frames(1);
 			Assert.Same(next, system.currentSelectedGameObject);
+			Assert.Equal(next == field, field.GetComponent<InputField>().isFocused);
 		}
-		Assert.True(field.GetComponent<InputField>().isFocused);
 	}
 }

@@ -40,7 +40,7 @@ public class RoadTrafficTests : TestBase
 	trafic[] Traffic(int volume, float distance, params CreateTraffic.Lanes[] lanes)
 	{
 		if (volume > 0) PlayerPrefs.SetInt("trafficvolume", volume);
-		GameObject prefab = Box(Make("Car", Make("Prefabs", null, false)), "Car");
+		GameObject prefab = Box(Make("Car", Make("Prefabs", null, false)), "Car", 5.2f); // the forward rays start inside
 		var t = Add<trafic>(prefab);
 		(t.multipleCars, t.carprefab) = (true, new GameObject[2]);
 		for (int i = 0; i < 2; i++)

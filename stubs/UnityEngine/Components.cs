@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's built-in components and physics queries: plain state, no
 // simulation. Physics.Raycast hits the nearest enabled BoxCollider of an active object (the box
-// from position, center and size; rotation ignored).
+// from position, center and size; rotation ignored) that does not hold the ray's origin.
 using System;
 
 namespace UnityEngine
@@ -73,6 +73,8 @@ namespace UnityEngine
 				BoxCollider box = g.GetComponent<BoxCollider>();
 				if (box == null || !box.enabled || !g.activeInHierarchy) continue;
 				Vector3 c = g.transform.position + box.center, h = box.size / 2;
+				// A ray that starts inside a box does not hit it.
+				if (Math.Abs(origin.x - c.x) < h.x && Math.Abs(origin.y - c.y) < h.y && Math.Abs(origin.z - c.z) < h.z) continue;
 				float enter = Entry(origin.x, d.x, c.x - h.x, c.x + h.x, Entry(origin.y, d.y, c.y - h.y, c.y + h.y, Entry(origin.z, d.z, c.z - h.z, c.z + h.z, 0f)));
 				if (enter >= 0 && enter <= maxDistance && enter < hitInfo.distance && Exits(origin, d, c, h, enter))
 					hitInfo = new RaycastHit { collider = box, distance = enter, point = origin + d * enter };

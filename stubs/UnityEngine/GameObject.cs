@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

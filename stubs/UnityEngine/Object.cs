@@ -41,23 +41,18 @@ namespace UnityEngine
 			go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Clone(original, null, null);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Clone(original, position, rotation);
 		}
 
-		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneObject(source, null, map);
-			if (position.HasValue) copy.transform.position = position.Value;
-			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			copy.RunActivation();
@@ -83,14 +78,14 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Copies the component's fields as a saved scene would: public and [SerializeField] fields of
-		// the project's scripts, every field of the engine's own components.
+		// Copies the component's fields as a saved scene would: public fields of the project's
+		// scripts, every field of the engine's own components.
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
 		{
 			bool engine = from.GetType().Assembly == typeof(Object).Assembly;
 			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (engine || (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized)
+					if (engine || f.IsPublic && !f.IsNotSerialized)
 						f.SetValue(to, CopyValue(f.GetValue(from), map));
 			if (from is Behaviour) ((Behaviour)to).enabledFlag = ((Behaviour)from).enabledFlag;
 		}
@@ -118,9 +113,6 @@ namespace UnityEngine
 			return value;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }

@@ -7,7 +7,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Tab, C, Space, PageUp, PageDown }
+	public enum KeyCode { Tab, C, PageUp, PageDown }
 
 	public struct Touch
 	{
@@ -23,7 +23,7 @@ namespace UnityEngine
 		static readonly HashSet<string> buttons = new HashSet<string>();
 		static readonly Dictionary<string, KeyCode> keyNames = new Dictionary<string, KeyCode>
 		{
-			{ "tab", KeyCode.Tab }, { "c", KeyCode.C }, { "space", KeyCode.Space }, { "page up", KeyCode.PageUp }, { "page down", KeyCode.PageDown }
+			{ "page up", KeyCode.PageUp }, { "page down", KeyCode.PageDown }
 		};
 
 		public static Touch[] touches = new Touch[0];
@@ -65,7 +65,7 @@ namespace UnityEngine
 		public static string graphicsDeviceName = "Stand-in GPU";
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{

@@ -80,13 +80,7 @@ namespace UnityEngine
 		// A child by name, or a path of names separated by '/'.
 		public Transform Find(string name)
 		{
-			Transform current = this;
-			foreach (string part in name.Split('/'))
-			{
-				current = current.children.Find(c => c.gameObject.name == part);
-				if (current == null) return null;
-			}
-			return current;
+			return children.Find(c => c.gameObject.name == name);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI and event system (UnityEngine.EventSystems, UnityEngine.UI): pointer
-// events as the host sends them, selection, and navigation down to the nearest Selectable below.
+// events as the host sends them, selection (deselecting an input field unfocuses it), and navigation down to the nearest Selectable below.
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData
@@ -28,7 +28,12 @@ namespace UnityEngine.EventSystems
 			currentSelectedGameObject = firstSelectedGameObject;
 		}
 
-		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) { currentSelectedGameObject = selected; }
+		// The object that loses the selection is deselected.
+		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
+		{
+			if (currentSelectedGameObject != null && currentSelectedGameObject != selected) currentSelectedGameObject.SendMessage("OnDeselect", pointer);
+			currentSelectedGameObject = selected;
+		}
 	}
 }
 
@@ -56,5 +61,6 @@ namespace UnityEngine.UI
 	{
 		public bool isFocused { get; private set; }
 		public void OnPointerClick(PointerEventData eventData) { isFocused = true; }
+		public void OnDeselect(BaseEventData eventData) { isFocused = false; }
 	}
 }
