@@ -59,7 +59,7 @@ public class BuggyTests : TestBase
 		Assert.False(sound.loop);
 	}
 
-	// J13 rule: reverse in gear 1 shifts down, not within ShiftUp's 1 s; ShiftDown blocks shifts for 0.1 s.
+	// J13 rule: reverse in gear 1 shifts down, not within ShiftUp's 1 s; ShiftDown blocks shifts for 0.1 s; the top gear stays.
 	[Fact]
 	public void GearChangesWaitForTheShiftDelay()
 	{
@@ -70,6 +70,8 @@ public class BuggyTests : TestBase
 		Gear(-1, 0.25f, 0); // at 1.25 s
 		Gear(1, 0.0625f, 0);
 		Gear(1, 0.0625f, 1);
+		(b.currentGear, b.motorRPM) = (b.gears.Length - 1, 5500);
+		Gear(1, 1.0625f, b.gears.Length - 1); // past the delay at full revs: no gear past the last
 	}
 
 	// J13 rule: "Jump" brakes, lights go toward 8 (a lerp per wheel: four a frame), then to 0; reverse lights them, no brake.

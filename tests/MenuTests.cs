@@ -69,8 +69,9 @@ public class MenuTests : TestBase
 		Time.timeScale = 0.5f;
 		check.gameObject.SetActive(true);
 		Assert.Equal(0, GameController.restartStatus);
-		Assert.Equal(run, !check.mainMenu.activeSelf && cars[1].activeSelf && !cars[0].activeSelf && track.activeSelf);
-		if (!run) Assert.Equal(1, Time.timeScale);
+		Assert.Equal(!run, check.mainMenu.activeSelf);
+		Assert.Equal(run, cars[1].activeSelf && !cars[0].activeSelf && track.activeSelf);
+		Assert.Equal(run ? 0.5f : 1, Time.timeScale);
 		Assert.Equal(run ? 450 : 0, clock._timeOfDay);
 	}
 

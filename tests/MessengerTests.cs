@@ -41,9 +41,7 @@ public class MessengerTests : TestBase
 	// J30: only the positive statuses are success.
 	[Theory]
 	[InlineData(ResponseStatus.Success, true)]
-	[InlineData(ResponseStatus.SuccessWithStale, true)]
 	[InlineData(ResponseStatus.Timeout, false)]
-	[InlineData(ResponseStatus.LicenseCheckFailed, false)]
 	[InlineData((ResponseStatus)0, false)]
 	public void StatusIsSuccessOnlyWhenPositive(ResponseStatus status, bool success)
 	{

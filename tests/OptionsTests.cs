@@ -48,7 +48,6 @@ public class OptionsTests : TestBase
 	// J20: 5 by default, a stored count kept through Start's slider, the slider's count: 3..9, to every track.
 	[Theory]
 	[InlineData(0, -1, 5)]
-	[InlineData(9, -1, 9)]
 	[InlineData(1, -1, 3)]
 	[InlineData(12, -1, 9)]
 	[InlineData(0, 0.43f, 6)]

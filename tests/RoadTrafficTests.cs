@@ -115,7 +115,7 @@ public class RoadTrafficTests : TestBase
 			}
 	}
 
-	// J6: 5 cars a lane, backward ones turned; each shows one body of its own, painted, LOD'd, and drives.
+	// J6: 5 cars a lane, backward ones turned; each shows one body of its own, painted, its distance's LOD alone, and drives.
 	[Fact]
 	public void CreateTrafficSpawnsCarsThatDriveOneBodyOfTheirOwn()
 	{
@@ -129,7 +129,9 @@ public class RoadTrafficTests : TestBase
 			Assert.Same(car.transform, body.transform.parent);
 			Assert.Same(body.transform, body.GetComponent<ElementsCar>().stopSignals.transform.parent);
 			Assert.Equal("Red", body.GetComponent<Renderer>().materials[1].name);
-			Assert.Equal(Vector3.Distance(player.transform.position, car.transform.position) > 100, body.GetComponent<TrafficLods>().lod2.activeSelf);
+			var lods = body.GetComponent<TrafficLods>();
+			float d = Vector3.Distance(player.transform.position, car.transform.position);
+			Assert.Equal(d > 100 ? "001" : d > 50 ? "010" : "100", string.Concat(new[] { lods.lod0, lods.lod1, lods.lod2 }.Select(g => g.activeSelf ? 1 : 0)));
 			Assert.True(Step(car) * (1 - 2 * car.currentLane) > 0);
 		}
 	}
