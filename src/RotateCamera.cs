@@ -17,23 +17,28 @@ public class RotateCamera : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 	// another finger lifts; once that finger no longer touches, the drag is over and this is -1.
 	public static int idTouch {
 		get {
-			for (int i = 0; i < Input.touchCount; i++) {
-				if (Input.GetTouch(i).fingerId == fingerId) {
-					return i;
-				}
+			int index = TouchIndex(fingerId);
+			if (index < 0) {
+				fingerId = -1;
 			}
-			fingerId = -1;
-			return -1;
+			return index;
 		}
+	}
+
+	// The index of the finger's touch in this frame's Input.touches, -1 when it doesn't touch.
+	static int TouchIndex (int finger) {
+		for (int i = 0; i < Input.touchCount; i++) {
+			if (Input.GetTouch(i).fingerId == finger) {
+				return i;
+			}
+		}
+		return -1;
 	}
 
 	public void OnPointerDown (PointerEventData eventData) {
 		// Only a press by an actual touch starts a drag.
-		for (int i = 0; i < Input.touchCount; i++) {
-			if (Input.GetTouch(i).fingerId == eventData.pointerId) {
-				fingerId = eventData.pointerId;
-				return;
-			}
+		if (TouchIndex(eventData.pointerId) >= 0) {
+			fingerId = eventData.pointerId;
 		}
 	}
 

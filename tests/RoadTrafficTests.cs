@@ -131,7 +131,7 @@ public class RoadTrafficTests : TestBase
 			Assert.Equal("Red", body.GetComponent<Renderer>().materials[1].name);
 			var lods = body.GetComponent<TrafficLods>();
 			float d = Vector3.Distance(player.transform.position, car.transform.position);
-			Assert.Equal(d > 100 ? "001" : d > 50 ? "010" : "100", string.Concat(new[] { lods.lod0, lods.lod1, lods.lod2 }.Select(g => g.activeSelf ? 1 : 0)));
+			Assert.Equal(d > 100 ? "001" : d > 50 ? "010" : "100", On(lods.lod0, lods.lod1, lods.lod2));
 			Assert.True(Step(car) * (1 - 2 * car.currentLane) > 0);
 		}
 	}

@@ -18,8 +18,6 @@ public class ShopTests : TestBase
 
 	static void SetPoints(int points) => PlayerPrefs.SetInt("highwayracer_record", points);
 
-	static string On(params GameObject[] objects) => string.Concat(objects.Select(g => g.activeSelf ? 1 : 0));
-
 	// J14: game over banks the whole metres driven and resets them; the odometer and the cloud get the total.
 	[Fact]
 	public void GameOverBanksTheDistanceDriven()

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using AppodealAds.Unity.Api;
 using GooglePlayGames;
@@ -54,6 +55,9 @@ public abstract class TestBase
 		go.SetActive(active);
 		return c;
 	}
+
+	// Which of the objects are active, as "1"/"0" a piece.
+	protected static string On(params GameObject[] objects) => string.Concat(objects.Select(g => g.activeSelf ? 1 : 0));
 
 	protected static void Frames(int count, float frameTime = 0.02f)
 	{

@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		public string tag = "Untagged";
 
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -77,7 +77,7 @@ namespace UnityEngine
 			if (direction.sqrMagnitude > 0) rotation = Quaternion.LookRotation(direction);
 		}
 
-		// A child by name, or a path of names separated by '/'.
+		// A child by name.
 		public Transform Find(string name)
 		{
 			return children.Find(c => c.gameObject.name == name);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI and event system (UnityEngine.EventSystems, UnityEngine.UI): pointer
-// events as the host sends them, selection (deselecting an input field unfocuses it), and navigation down to the nearest Selectable below.
+// events as the host sends them, selection (deselecting an input field unfocuses it), and
+// navigation down to the nearest Selectable below.
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData
