@@ -432,7 +432,7 @@ public class BuggyCar : MonoBehaviour
 	{
 		GUI.skin = skin;
 		
-		if (checkForActive.active == true) {
+		if (checkForActive == null  || checkForActive.active == true) {
 			this.speed = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
 			string t = "Speed " + this.speed.ToString("f0") + "Km/H, " + motorRPM.ToString("f0") + "RPM, gear " + currentGear;
 			

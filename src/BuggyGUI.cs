@@ -42,7 +42,7 @@ public class BuggyGUI : MonoBehaviour {
 			GUI.Label(new Rect(180,165,250,250), string.Empty+gearst);
 		}else{
 			GUI.color=Color.red;
-			GUI.Label(new Rect(180,165,250,250), "N");
+			GUI.Label(new Rect(180,165,250,250), "R");
 		}
 
 		GUI.color=Color.yellow;

@@ -45,7 +45,8 @@ using UnityEngine;
         public float xSpeed = 2.5f;
        
         /// <summary>
-        /// Screen.dpi can be 0 on some devices. The drag scaling then divides by zero.
+        /// Screen.dpi is 0 on devices that don't report it. The drag's share of the screen width is
+        /// the same at any dpi, so the baseline 160 stands in there.
         /// </summary>
         float dpi;
         int screenSizeMin;
@@ -57,7 +58,7 @@ using UnityEngine;
         /// </summary>
         void Start()
         {
-            dpi = Screen.dpi;
+            dpi = Screen.dpi > 0 ? Screen.dpi : 160;
             screenSizeMax = Screen.width;
             screenSizeMin = Screen.height;
 

@@ -29,6 +29,6 @@ public class CarResetUnderRoad : MonoBehaviour
     {
         // Fires for any collider entering, not only the player.
         car.transform.position = new Vector3(car.transform.position.x, yPosition, car.transform.position.z);
-        car.transform.rotation = new Quaternion(0,0,0,0);
+        car.transform.rotation = Quaternion.identity;
     }
 }

@@ -14,7 +14,9 @@ public class InputNavigator : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.Tab))
 		{
-			Selectable _next = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+			// With nothing selected (or no Selectable there), Tab goes to the first one.
+			Selectable _selected = system.currentSelectedGameObject != null ? system.currentSelectedGameObject.GetComponent<Selectable>() : null;
+			Selectable _next = _selected != null ? _selected.FindSelectableOnDown() : null;
 			if (_next!=null)
 			{
 				InputField inputfield=_next.GetComponent<InputField>();

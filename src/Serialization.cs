@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -19,6 +20,7 @@ public class Serialization
 
 				
 		BinaryFormatter deSerializer=new BinaryFormatter();
+		deSerializer.Binder = new SaveTypeBinder();
 		
 		try {
 				using (MemoryStream stream = new MemoryStream(data)) {
@@ -49,6 +51,16 @@ public class Serialization
 		return array;
 	}
 	
+	// The bytes may come from the cloud: only the save's own type is built from them, and any
+	// other type they name is refused before it is made.
+	class SaveTypeBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			if (typeName == typeof(GameSaveStruct).FullName) return typeof(GameSaveStruct);
+			throw new SerializationException("Not a save type: " + typeName);
+		}
+	}
 
 
 }

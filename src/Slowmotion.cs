@@ -56,8 +56,9 @@ public class Slowmotion : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
     }
 	
 		public void OnGUI () {
+		// OnGUI runs for every GUI event; the fade advances once a frame, on the repaint.
 		if(pointerDown){
-			currentTimeFade += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) currentTimeFade += Time.deltaTime;
 			Color nowColor = GUI.color;
 			// The press fade runs over timeFadeOut and the release fade over timeFadeIn. Lerp
 			// clamps, so after the duration the overlay holds at colorFade while pressed.
@@ -67,7 +68,7 @@ public class Slowmotion : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 		}
 		else if (pointerUp){
 			if(currentTimeFade < timeFadeIn){
-				currentTimeFade += Time.deltaTime;
+				if (Event.current.type == EventType.Repaint) currentTimeFade += Time.deltaTime;
 				Color nowColor = GUI.color;
 				GUI.color = Color.Lerp(colorFade, Color.clear, currentTimeFade/timeFadeIn);
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), textureFade);

@@ -226,6 +226,8 @@ public class SynchronizationManager : MonoBehaviour {
         if (btnSlowMotion.gameObject.activeInHierarchy) {
             btnSlowMotion.Start();
         }
+
+        NotificationFromSynchronize();
     }
 
     SaveGooglePlay save;

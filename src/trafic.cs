@@ -68,9 +68,10 @@ public class trafic : MonoBehaviour
     #region Unity Functions
 
     /// <summary>
-    /// Caches the spawn x as xDefault, the x that recycles and cancelled changes return to. Rolls a
-    /// cruising speed and shows one random body. currentProps must hold a selectedgamecar with
-    /// selectedCar set, and each body must carry TrafficLods and ElementsCar.
+    /// Caches the spawn x as xDefault, the x that recycles and cancelled changes return to (a
+    /// finished lane change moves it to the new lane's x). Rolls a cruising speed and shows one
+    /// random body. currentProps must hold a selectedgamecar with selectedCar set, and each body
+    /// must carry TrafficLods and ElementsCar.
     /// </summary>
     void Start()
     {
@@ -122,13 +123,14 @@ public class trafic : MonoBehaviour
 
     /// <summary>
     /// Only one direction can be signalled at a time. The blinker starts at once, and the delay is
-    /// counted in Update.
+    /// counted in Update from 0.
     /// </summary>
     private void TryTurnLeft()
     {
         if (canTurnLeft && !turnLeft && !turnRight)
         {
             turnLeft = true;
+            seconds = 0;
             InvokeRepeating("TurnSignalsLeftFlick", 0, 0.3f);
         }
     }
@@ -138,6 +140,7 @@ public class trafic : MonoBehaviour
         if (canTurnRight && !turnRight && !turnLeft)
         {
             turnRight = true;
+            seconds = 0;
             InvokeRepeating("TurnSignalsRightFlick", 0, 0.3f);
         }
     }
@@ -172,7 +175,8 @@ public class trafic : MonoBehaviour
             stopSignals.SetActive(false);
         }
 
-        // The roll happens once; isCheckRandom stays set after the first check inside the range.
+        // The roll happens once a placement; isCheckRandom stays set after the first check inside
+        // the range until the car is recycled.
         if (!isAdjanceLane && !isCheckRandom)
         {
             if (Vector3.Distance(player.transform.position, transform.position) < distanceForAdjanceLane)
@@ -229,6 +233,10 @@ public class trafic : MonoBehaviour
             crash = false;
             CancelInvoke("TurnSignalsLeftFlick");
             CancelInvoke("TurnSignalsRightFlick");
+            // A signalled, running or cancelled lane change is dropped, its lights off.
+            turnSignalLeft.SetActive(false);
+            turnSignalRight.SetActive(false);
+            turnLeft = turnRight = startChangeLane = isCancellChangeLane = false;
             seconds = 0;
             if (multipleCars)
             {
@@ -269,9 +277,14 @@ public class trafic : MonoBehaviour
             x = xDefault;
             speed = Random.Range(speedmin, speedmax);
             isAdjanceLane = false;
+            isCheckRandom = false;
             crash = false;
             CancelInvoke("TurnSignalsLeftFlick");
             CancelInvoke("TurnSignalsRightFlick");
+            // A signalled, running or cancelled lane change is dropped, its lights off.
+            turnSignalLeft.SetActive(false);
+            turnSignalRight.SetActive(false);
+            turnLeft = turnRight = startChangeLane = false;
             seconds = 0;
             isCancellChangeLane = false;
             if (multipleCars)
@@ -473,12 +486,13 @@ public class trafic : MonoBehaviour
                         currentLane--;
                     }
 
-                    // Turn permissions and target x are reloaded from the new lane, so any later
-                    // change measures from there.
+                    // Turn permissions, target x and xDefault are reloaded from the new lane, so
+                    // any later change, cancel or recycle measures from there.
                     canTurnLeft = CreateTraffic.obj.lanes[currentLane].canTurnLeft;
                     canTurnRight = CreateTraffic.obj.lanes[currentLane].canTurnRight;
                     turnLeftX = CreateTraffic.obj.lanes[currentLane].turnLeftX;
                     turnRightX = CreateTraffic.obj.lanes[currentLane].turnRightX;
+                    xDefault = CreateTraffic.obj.lanes[currentLane].positionX;
                     startChangeLane = false;
                     CancelInvoke("TurnSignalsLeftFlick");
                     turnLeft = false;
@@ -561,6 +575,7 @@ public class trafic : MonoBehaviour
                     canTurnRight = CreateTraffic.obj.lanes[currentLane].canTurnRight;
                     turnLeftX = CreateTraffic.obj.lanes[currentLane].turnLeftX;
                     turnRightX = CreateTraffic.obj.lanes[currentLane].turnRightX;
+                    xDefault = CreateTraffic.obj.lanes[currentLane].positionX;
                     turnRight = false;
                     isAdjanceLane = true;
                 }

@@ -37,11 +37,12 @@ public class BuggyTests : TestBase
 	static WheelCollider[] Colliders(BuggyCar b) =>
 		b.transform.Cast<Transform>().Where(t => t.gameObject.name == "WheelCollider").Select(t => t.GetComponent<WheelCollider>()).ToArray();
 
-	// J13: throttle takes gear 1, front wheels get torque, grounded wheels sound and seat their axles, airborne ones stop; GUI shows the gear.
+	// J13: throttle takes gear 1, front wheels get torque, grounded wheels sound and seat their axles, airborne ones stop; GUI shows the gear, and the speed with no active-check object.
 	[Fact]
 	public void BuggyPullsAwayInFirstGear()
 	{
 		var b = Buggy();
+		b.checkForActive = null;
 		Add<BuggyGUI>(b.gameObject);
 		Input.SetAxis("Vertical", 1);
 		Frames(10);
@@ -54,6 +55,7 @@ public class BuggyTests : TestBase
 		Assert.True(sound.isPlaying && sound.loop);
 		Assert.Equal(0.25f, b.connectAxel.axelWheelBL.position.y, 3);
 		Assert.Contains(GUI.log, d => d.text == "1" && d.color.g == 1 && d.color.r == 0);
+		Assert.Contains(GUI.log, d => d.text?.StartsWith("Speed ") == true);
 		ground.SetActive(false);
 		Frames(1);
 		Assert.False(sound.loop);

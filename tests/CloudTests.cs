@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.SavedGame;
 using I2.Loc;
@@ -78,16 +81,29 @@ public class CloudTests : TestBase
 		Assert.True(cars.menuCars[1].gameCar.activeSelf);
 		Assert.True(nitro.transform.Find("unlocked").gameObject.activeSelf);
 		Assert.False(nitro.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(1, notified);
 	}
 
-	// J23/J29: cloud ahead with bytes that are no save: error flagged, prefs kept, listeners told.
-	[Fact]
-	public void BadCloudBytesLeavePrefs()
+	[Serializable]
+	class Probe : IDeserializationCallback
+	{
+		public static bool built;
+		public void OnDeserialization(object sender) => built = true;
+	}
+
+	// J23/J29: cloud ahead with bytes that are no save, or that hold another type (not built): error flagged, prefs kept, listeners told.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void BadCloudBytesLeavePrefs(bool otherType)
 	{
 		PlayerPrefs.SetInt("timeplayed", 100);
-		Cloud(new byte[] { 1, 2, 3 }, 200);
+		var other = new MemoryStream();
+		new BinaryFormatter().Serialize(other, new Probe());
+		Cloud(otherType ? other.ToArray() : new byte[] { 1, 2, 3 }, 200);
 		Scene();
 		Frames(1);
+		Assert.False(Probe.built);
 		Assert.True(Serialization.dataIsNull);
 		Assert.NotNull(Serialization.error);
 		Assert.Equal(100, PlayerPrefs.GetInt("timeplayed"));

@@ -95,14 +95,15 @@ public class DrivingTests : TestBase
 		Assert.Equal(351, cam.transform.eulerAngles.z, 2);
 	}
 
-	// J10 rule: the press's finger adds delta / screen width (inches) x xSpeed, signed, after another finger lifts too; a release stops it.
+	// J10 rule: the press's finger adds delta / screen width (inches, any dpi, 0 unreported) x xSpeed, signed, after another finger lifts too; a release stops it.
 	[Theory]
-	[InlineData(80, 0.125)]
-	[InlineData(-80, -0.125)]
-	[InlineData(0, 0)]
-	public void DragTurnsTheCameraByScreenShare(float deltaX, float angle)
+	[InlineData(80, 400, 0.125)]
+	[InlineData(-80, 400, -0.125)]
+	[InlineData(0, 400, 0)]
+	[InlineData(80, 0, 0.125)]
+	public void DragTurnsTheCameraByScreenShare(float deltaX, float dpi, float angle)
 	{
-		Screen.width = 1600; Screen.dpi = 400;
+		Screen.width = 1600; Screen.dpi = dpi;
 		Input.touches = new[] { new Touch { fingerId = 3, deltaPosition = new Vector2(900, 0) }, new Touch { fingerId = 7, deltaPosition = new Vector2(deltaX, 30) } };
 		var cam = ChaseCam(Make("Car"));
 		var panel = Add<RotateCamera>(Make("Panel"));

@@ -94,7 +94,7 @@ public class OptionsTests : TestBase
 		return g;
 	}
 
-	// J22: Tab moves down the selectables, focusing an input field until Tab leaves it, and wraps to the first at the bottom.
+	// J22: Tab moves down the selectables (from none to the first), focusing an input field until Tab leaves it, and wraps to the first at the bottom.
 	[Fact]
 	public void TabMovesDownAndWrapsAtTheBottom()
 	{
@@ -103,7 +103,8 @@ public class OptionsTests : TestBase
 		system.firstSelectedGameObject = top;
 		system.gameObject.SetActive(true);
 		Add<InputNavigator>(Make("Navigator"));
-		foreach (GameObject next in new[] { field, bottom, top })
+		system.SetSelectedGameObject(null, null);
+		foreach (GameObject next in new[] { top, field, bottom, top })
 		{
 			Input.PressKey(KeyCode.Tab);
 			Frames(1);

@@ -179,6 +179,32 @@ public class RoadTrafficTests : TestBase
 		}
 	}
 
+	// J6 lane change: the new lane is kept when a later change is blocked and when the car is recycled,
+	// and a change signalled at the recycle is dropped with its light.
+	[Fact]
+	public void ChangedLaneIsKeptThroughABlockedChangeAndARecycle()
+	{
+		var t = Traffic(1, 200, Lane(6, false, 3), Lane(3, false, 0, 6));
+		(t[0].transform.position, t[1].transform.position) = (new Vector3(6, 0, -100), new Vector3(-50, 0, 0));
+		t[0].distanceForAdjanceLane = t[1].distanceForAdjanceLane = 0;
+		var car = t[0];
+		car.changeLane = true;
+		Frames(250);
+		Box(Make("Block"), "Car", 100).transform.position = new Vector3(6, 0, car.transform.position.z + 40);
+		car.changeLane = true;
+		Frames(250);
+		Assert.Equal((1, 3f), (car.currentLane, System.MathF.Round(car.transform.position.x, 1)));
+		var e = Body(car).GetComponent<ElementsCar>();
+		car.changeLane = true;
+		Frames(35);
+		Assert.True(e.turnSignalRight.activeSelf);
+		player.transform.position = new Vector3(0, 0, car.transform.position.z - 260);
+		Frames(150);
+		Assert.Equal((1, 3f), (car.currentLane, System.MathF.Round(car.transform.position.x, 1)));
+		Assert.True(car.transform.position.z < player.transform.position.z);
+		Assert.False(e.turnSignalRight.activeSelf);
+	}
+
 	// J6 recycle: beyond distance + 50 behind the player a car goes distance ahead, and the mirror.
 	[Theory]
 	[InlineData(-101, 150)]

@@ -164,5 +164,12 @@ namespace UnityEngine
 		public GUIStyle window = new GUIStyle();
 	}
 
-	public class Event { }
+	public enum EventType { Repaint }
+
+	// The host calls OnGUI once a frame, as the repaint event.
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type { get { return EventType.Repaint; } }
+	}
 }

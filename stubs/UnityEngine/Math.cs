@@ -46,11 +46,11 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		// A zero quaternion (as a script may build by hand) stands for no rotation.
+		// A zero quaternion has no unit form: it becomes NaN, an invalid rotation as in Unity.
 		internal Quaternion Normalized()
 		{
 			float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-			return n < 1e-6f ? identity : new Quaternion(x / n, y / n, z / n, w / n);
+			return new Quaternion(x / n, y / n, z / n, w / n);
 		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
