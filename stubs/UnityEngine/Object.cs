@@ -43,11 +43,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Clone(original, position, rotation);
-		}
-
-		static Object Clone(Object original, Vector3 position, Quaternion rotation)
-		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneObject(source, null, map);
