@@ -5,7 +5,7 @@ using Xunit;
 
 public class AdsTests : TestBase
 {
-	// J25: Appodeal set up once per run; a second InterstitialShow destroys itself; ads show.
+	// Appodeal set up once per run; a second InterstitialShow destroys itself; ads show.
 	[Fact]
 	public void AdsAreSetUpOnceAndShown()
 	{
@@ -30,7 +30,7 @@ public class AdsTests : TestBase
 		Assert.False(button.gameObject.activeSelf);
 	}
 
-	// J25: ads-free, or no interstitial loaded: nothing shows, `showing` stays false.
+	// Ads-free, or no interstitial loaded: nothing shows, `showing` stays false.
 	[Theory]
 	[InlineData(1, Appodeal.INTERSTITIAL)]
 	[InlineData(0, Appodeal.REWARDED_VIDEO)]
@@ -44,7 +44,7 @@ public class AdsTests : TestBase
 		Assert.Equal(0, Appodeal.lastShown);
 	}
 
-	// J26: panels on, an ad shown, time restored, level 0 loaded, the ad holder kept.
+	// Panels on, an ad shown, time restored, level 0 loaded, the ad holder kept.
 	[Fact]
 	public void GoToMainShowsAnAdAndLoadsTheMenu()
 	{
@@ -63,7 +63,7 @@ public class AdsTests : TestBase
 		Assert.True(menu == null && InterstitialShow.obj != null);
 	}
 
-	// J27: the replay plays with the rounded distance as "score"; ShowEveryplay opens its path.
+	// The replay plays with the rounded distance as "score"; ShowEveryplay opens its path.
 	[Fact]
 	public void ReplayScoresTheDistanceAndEveryplayOpensItsPath()
 	{

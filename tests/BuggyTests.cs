@@ -37,7 +37,7 @@ public class BuggyTests : TestBase
 	static WheelCollider[] Colliders(BuggyCar b) =>
 		b.transform.Cast<Transform>().Where(t => t.gameObject.name == "WheelCollider").Select(t => t.GetComponent<WheelCollider>()).ToArray();
 
-	// J13: throttle takes gear 1, front wheels get torque, grounded wheels sound and seat their axles, airborne ones stop; GUI shows the gear, and the speed with no active-check object.
+	// Throttle takes gear 1, front wheels get torque, grounded wheels sound and seat their axles, airborne ones stop; GUI shows the gear, and the speed with no active-check object.
 	[Fact]
 	public void BuggyPullsAwayInFirstGear()
 	{
@@ -61,7 +61,7 @@ public class BuggyTests : TestBase
 		Assert.False(sound.loop);
 	}
 
-	// J13 rule: reverse in gear 1 shifts down, not within ShiftUp's 1 s; ShiftDown blocks shifts for 0.1 s; the top gear stays.
+	// Reverse in gear 1 shifts down, not within ShiftUp's 1 s; ShiftDown blocks shifts for 0.1 s; the top gear stays.
 	[Fact]
 	public void GearChangesWaitForTheShiftDelay()
 	{
@@ -76,7 +76,7 @@ public class BuggyTests : TestBase
 		Gear(1, 1.0625f, b.gears.Length - 1); // past the delay at full revs: no gear past the last
 	}
 
-	// J13 rule: "Jump" brakes, lights go toward 8 (a lerp per wheel: four a frame), then to 0; reverse lights them, no brake.
+	// "Jump" brakes, lights go toward 8 (a lerp per wheel: four a frame), then to 0; reverse lights them, no brake.
 	[Fact]
 	public void BrakeLightsFollowBrakingAndReverse()
 	{
@@ -98,7 +98,7 @@ public class BuggyTests : TestBase
 		Assert.Equal(50, rear.brakeTorque);
 	}
 
-	// J13 rule: a driven wheel gets torque only while it turns slower than wanted, either way round.
+	// A driven wheel gets torque only while it turns slower than wanted, either way round.
 	[Fact]
 	public void TorqueOnlyWhileWheelsAreSlowerThanWanted()
 	{
@@ -117,7 +117,7 @@ public class BuggyTests : TestBase
 		Assert.True(front.motorTorque > 0);
 	}
 
-	// J13 rule: C steps through the views and back to following; a button loads level 1.
+	// C steps through the views and back to following; a button loads level 1.
 	[Fact]
 	public void CameraCyclesViewsThenFollowsAgain()
 	{

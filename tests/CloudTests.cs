@@ -43,7 +43,7 @@ public class CloudTests : TestBase
 
 	static void Cloud(byte[] data, int seconds) => InMemorySavedGameClient.Put("save", data, TimeSpan.FromSeconds(seconds));
 
-	// J23/J29: local not behind (a tie): the prefs are serialized and committed with the play time.
+	// Local not behind (a tie): the prefs are serialized and committed with the play time.
 	[Fact]
 	public void LocalNotBehindUploadsPrefsWithPlayTime()
 	{
@@ -64,7 +64,7 @@ public class CloudTests : TestBase
 		Assert.Equal(1, notified);
 	}
 
-	// J23: cloud ahead: prefs and play time taken from the cloud, the menu and the showing shop button refreshed.
+	// Cloud ahead: prefs and play time taken from the cloud, the menu and the showing shop button refreshed.
 	[Fact]
 	public void CloudAheadDownloadsAndRefreshesMenu()
 	{
@@ -91,7 +91,7 @@ public class CloudTests : TestBase
 		public void OnDeserialization(object sender) => built = true;
 	}
 
-	// J23/J29: cloud ahead with bytes that are no save, or that hold another type (not built): error flagged, prefs kept, listeners told.
+	// Cloud ahead with bytes that are no save, or that hold another type (not built): error flagged, prefs kept, listeners told.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -110,7 +110,7 @@ public class CloudTests : TestBase
 		Assert.Equal(1, notified);
 	}
 
-	// J23: a refused sign-in is tried once more, then stored as not connected and reported.
+	// A refused sign-in is tried once more, then stored as not connected and reported.
 	[Fact]
 	public void SignInRefusedTwice()
 	{
@@ -124,7 +124,7 @@ public class CloudTests : TestBase
 		Assert.Equal(0, InMemorySavedGameClient.openCalls);
 	}
 
-	// J23: offline, sign-in is tried only when the last one succeeded.
+	// Offline, sign-in is tried only when the last one succeeded.
 	[Theory]
 	[InlineData(1, 1)]
 	[InlineData(0, 0)]
@@ -138,7 +138,7 @@ public class CloudTests : TestBase
 		Assert.Equal(attempts, InMemorySavedGameClient.openCalls);
 	}
 
-	// J23: a failed open is retried up to five more times.
+	// A failed open is retried up to five more times.
 	[Theory]
 	[InlineData(5, true)]
 	[InlineData(6, false)]
@@ -151,7 +151,7 @@ public class CloudTests : TestBase
 		Assert.Equal(saved, InMemorySavedGameClient.Exists("save"));
 	}
 
-	// J23: after a scene load the second manager hands its menu to the kept one and goes; no second sync.
+	// After a scene load the second manager hands its menu to the kept one and goes; no second sync.
 	[Fact]
 	public void ReloadedSceneKeepsOneManager()
 	{
@@ -168,7 +168,7 @@ public class CloudTests : TestBase
 		Assert.Equal(1, InMemorySavedGameClient.openCalls);
 	}
 
-	// J23: the seconds played before a level load (a new play-time copy) are in the next sync's time.
+	// The seconds played before a level load (a new play-time copy) are in the next sync's time.
 	[Fact]
 	public void PlayTimeSurvivesALevelLoad()
 	{
@@ -184,7 +184,7 @@ public class CloudTests : TestBase
 		Assert.Equal(6025, InMemorySavedGameClient.GetPlayedTime("save").TotalSeconds);
 	}
 
-	// J24: only the exact phrase deletes the cloud save; the field shows the I2 texts.
+	// Only the exact phrase deletes the cloud save; the field shows the I2 texts.
 	[Theory]
 	[InlineData("DELETE CLOUD DATA", "was_deleted", false)]
 	[InlineData("delete cloud data", "incorrect_text", true)]

@@ -30,7 +30,7 @@ public class DrivingTests : TestBase
 		return cam;
 	}
 
-	// J8: touch buttons set the selected car's controls while held, clear them on release.
+	// Touch buttons set the selected car's controls while held, clear them on release.
 	[Fact]
 	public void TouchButtonsDriveTheSelectedCarWhileHeld()
 	{
@@ -49,7 +49,7 @@ public class DrivingTests : TestBase
 		Assert.Equal(0, car.steer);
 	}
 
-	// J9: a press halves game speed with the "on" clip, a release restores it with "off".
+	// A press halves game speed with the "on" clip, a release restores it with "off".
 	[Fact]
 	public void SlowmotionHalvesTimeWhileHeld()
 	{
@@ -65,7 +65,7 @@ public class DrivingTests : TestBase
 		Assert.Same(s.audioSlowMotionOff, audio.lastOneShot);
 	}
 
-	// J9 rule: the overlay fades in (scaled time) while held, out over timeFadeIn after release, then stops.
+	// The overlay fades in (scaled time) while held, out over timeFadeIn after release, then stops.
 	[Fact]
 	public void SlowmotionOverlayFadesOutThenStops()
 	{
@@ -80,7 +80,7 @@ public class DrivingTests : TestBase
 			Enumerable.Range(0, 6).Select(i => { Host.RunFrame(0.125f); return GUI.log.Count == 0 ? -1 : GUI.log.Single().color.a; }));
 	}
 
-	// J10: the camera settles distance behind, height above the car, looking at it, rolled by the tilt.
+	// The camera settles distance behind, height above the car, looking at it, rolled by the tilt.
 	[Fact]
 	public void ChaseCameraSettlesBehindTheCar()
 	{
@@ -95,7 +95,7 @@ public class DrivingTests : TestBase
 		Assert.Equal(351, cam.transform.eulerAngles.z, 2);
 	}
 
-	// J10 rule: the press's finger adds delta / screen width (inches, any dpi, 0 unreported) x xSpeed, signed, after another finger lifts too; a release stops it.
+	// The press's finger adds delta / screen width (inches, any dpi, 0 unreported) x xSpeed, signed, after another finger lifts too; a release stops it.
 	[Theory]
 	[InlineData(80, 400, 0.125)]
 	[InlineData(-80, 400, -0.125)]
@@ -118,7 +118,7 @@ public class DrivingTests : TestBase
 		Assert.Equal(2 * angle, cam.defaultAngle, 4);
 	}
 
-	// J10 rule: the field of view widens by the car Rigidbody's speed x zoomRatio.
+	// The field of view widens by the car Rigidbody's speed x zoomRatio.
 	[Fact]
 	public void FieldOfViewWidensWithTheCarsSpeed()
 	{
@@ -128,7 +128,7 @@ public class DrivingTests : TestBase
 		Assert.Equal(62.5f, cam.GetComponent<Camera>().fieldOfView, 3);
 	}
 
-	// J11: FPSC shows the frames counted over each updateInterval.
+	// FPSC shows the frames counted over each updateInterval.
 	[Fact]
 	public void FpsLabelShowsTheMeasuredRate()
 	{
@@ -138,7 +138,7 @@ public class DrivingTests : TestBase
 		Assert.Equal("FPS : 8.00", fps.FPSText.text);
 	}
 
-	// J12: the label follows GameTime's running clock, across the day's wrap.
+	// The label follows GameTime's running clock, across the day's wrap.
 	[Fact]
 	public void ClockLabelFollowsTheRunningClock()
 	{

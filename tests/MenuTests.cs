@@ -57,7 +57,7 @@ public class MenuTests : TestBase
 		return gs;
 	}
 
-	// J1: a pending restart is cleared and starts the saved car and track; else the menu, time reset.
+	// A pending restart is cleared and starts the saved car and track; else the menu, time reset.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -75,7 +75,7 @@ public class MenuTests : TestBase
 		Assert.Equal(run ? 450 : 0, clock._timeOfDay);
 	}
 
-	// J1: aids off at 1; Arcader on at 1; manual only without touch; wheeldrive 0-2 FWD/AWD/RWD.
+	// Aids off at 1; Arcader on at 1; manual only without touch; wheeldrive 0-2 FWD/AWD/RWD.
 	[Theory]
 	[InlineData(1, 0, 1, 2, T.FWD, T.RWD)]
 	[InlineData(0, 1, 1, 1, T.RWD, T.AWD)]
@@ -101,7 +101,7 @@ public class MenuTests : TestBase
 		Assert.Equal(after, drive.transmission);
 	}
 
-	// J2: graphics 2 (1 on the blacklisted GPU), volume, panels; replay buttons or recording.
+	// Graphics 2 (1 on the blacklisted GPU), volume, panels; replay buttons or recording.
 	[Theory]
 	[InlineData(false, true)]
 	[InlineData(true, false)]
@@ -122,7 +122,7 @@ public class MenuTests : TestBase
 		Assert.Equal(rec, Everyplay.IsRecording);
 	}
 
-	// J2: setup waits while an ad shows; each ad's close runs it (again).
+	// Setup waits while an ad shows; each ad's close runs it (again).
 	[Fact]
 	public void GameStartWaitsForTheAdAndRerunsOnClose()
 	{
@@ -140,7 +140,7 @@ public class MenuTests : TestBase
 		}
 	}
 
-	// J3: the HUD for a manual gearbox without touch, with nitro, on track 1 (no snow).
+	// The HUD for a manual gearbox without touch, with nitro, on track 1 (no snow).
 	[Fact]
 	public void HudFollowsTheOptions()
 	{
@@ -162,7 +162,7 @@ public class MenuTests : TestBase
 		Assert.Equal(-164, cb.slowmotionright.transform.localPosition.x);
 	}
 
-	// J4: cruise mode makes the start build the test track; traffic mode clears it.
+	// Cruise mode makes the start build the test track; traffic mode clears it.
 	[Fact]
 	public void ModesChooseTheTrackThatStartGameBuilds()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class MessengerTests : TestBase
 {
-	// J28: every listener gets the broadcast, a removed one doesn't; Messenger<T> passes its argument.
+	// Every listener gets the broadcast, a removed one doesn't; Messenger<T> passes its argument.
 	[Fact]
 	public void ListenersGetBroadcastsUntilRemoved()
 	{
@@ -21,7 +21,7 @@ public class MessengerTests : TestBase
 		Assert.Equal(7, got);
 	}
 
-	// J28: the modes and signature checks of MessengerInternal.
+	// The modes and signature checks of MessengerInternal.
 	[Fact]
 	public void ModesAndSignaturesAreEnforced()
 	{
@@ -38,7 +38,7 @@ public class MessengerTests : TestBase
 		Assert.Contains("t.sig", e.Message);
 	}
 
-	// J30: only the positive statuses are success.
+	// Only the positive statuses are success.
 	[Theory]
 	[InlineData(ResponseStatus.Success, true)]
 	[InlineData(ResponseStatus.Timeout, false)]

@@ -6,7 +6,7 @@ using Xunit;
 
 public class OptionsTests : TestBase
 {
-	// J18: an option button stores its value; the group greys out the stored value's button only.
+	// An option button stores its value; the group greys out the stored value's button only.
 	[Fact]
 	public void OptionButtonStoresItsValueAndGreysItself()
 	{
@@ -23,7 +23,7 @@ public class OptionsTests : TestBase
 		Assert.Equal(new[] { true, true, false }, group.buttons.Select(b => b.GetComponent<UIButton>().isEnabled));
 	}
 
-	// J19: 450 s by default is noon on clock, label and slider; the slider sets them, padded to two digits.
+	// 450 s by default is noon on clock, label and slider; the slider sets them, padded to two digits.
 	[Theory]
 	[InlineData(0.2955f, "07:05")]
 	[InlineData(0.4066f, "09:45")]
@@ -45,7 +45,7 @@ public class OptionsTests : TestBase
 		Assert.Equal((value * 900, text), (clock._timeOfDay, label.text));
 	}
 
-	// J20: 5 by default, a stored count kept through Start's slider, the slider's count: 3..9, to every track.
+	// 5 by default, a stored count kept through Start's slider, the slider's count: 3..9, to every track.
 	[Theory]
 	[InlineData(0, -1, 5)]
 	[InlineData(1, -1, 3)]
@@ -73,7 +73,7 @@ public class OptionsTests : TestBase
 		Assert.Equal(new[] { count, count, count }, list.track.Select(t => t.trafficGO.GetComponent<CreateTraffic>().trafficNumber).Prepend(PlayerPrefs.GetInt("trafficvolume")));
 	}
 
-	// J21: the countdown runs on unscaled time and is stored once per 5 seconds.
+	// The countdown runs on unscaled time and is stored once per 5 seconds.
 	[Fact]
 	public void CountdownRunsUnscaledAndIsStoredEveryFiveSeconds()
 	{
@@ -94,7 +94,7 @@ public class OptionsTests : TestBase
 		return g;
 	}
 
-	// J22: Tab moves down the selectables (from none to the first), focusing an input field until Tab leaves it, and wraps to the first at the bottom.
+	// Tab moves down the selectables (from none to the first), focusing an input field until Tab leaves it, and wraps to the first at the bottom.
 	[Fact]
 	public void TabMovesDownAndWrapsAtTheBottom()
 	{

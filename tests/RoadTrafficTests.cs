@@ -74,7 +74,7 @@ public class RoadTrafficTests : TestBase
 
 	static float Step(trafic car) { float z = car.transform.position.z; Frames(1); return car.transform.position.z - z; }
 
-	// J5: an even count raised to odd, transitions 20 past the ends, the middle one's live, cars on it.
+	// An even count raised to odd, transitions 20 past the ends, the middle one's live, cars on it.
 	[Fact]
 	public void CreateRoadsBuildsAnOddRingCentredOnTheCars()
 	{
@@ -90,7 +90,7 @@ public class RoadTrafficTests : TestBase
 		Assert.True(!r.RoadExample[0] && !r.RoadForwardTransitionExample && !r.RoadBackwardTransitionExample);
 	}
 
-	// J5 ring: forward moves module (i - middle) mod n ahead, arms i+1; backward mirrors; both wraps.
+	// Ring: forward moves module (i - middle) mod n ahead, arms i+1; backward mirrors; both wraps.
 	[Fact]
 	public void DrivingOverTheRingKeepsRoadAheadAndBehind()
 	{
@@ -115,7 +115,7 @@ public class RoadTrafficTests : TestBase
 			}
 	}
 
-	// J6: 5 cars a lane, backward ones turned; each shows one body of its own, painted, its distance's LOD alone, and drives.
+	// 5 cars a lane, backward ones turned; each shows one body of its own, painted, its distance's LOD alone, and drives.
 	[Fact]
 	public void CreateTrafficSpawnsCarsThatDriveOneBodyOfTheirOwn()
 	{
@@ -136,7 +136,7 @@ public class RoadTrafficTests : TestBase
 		}
 	}
 
-	// J6 braking: a "Car" or "Player" box ahead stops the car, stop lights on; others are driven through.
+	// Braking: a "Car" or "Player" box ahead stops the car, stop lights on; others are driven through.
 	[Theory]
 	[InlineData("Car", true)]
 	[InlineData("Player", true)]
@@ -155,7 +155,7 @@ public class RoadTrafficTests : TestBase
 		Assert.True(brakes == car.transform.position.z < block.transform.position.z);
 	}
 
-	// J6 lane change: currentLane steps (left +1, right -1; reversed on backward lanes) unless blocked.
+	// Lane change: currentLane steps (left +1, right -1; reversed on backward lanes) unless blocked.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -179,7 +179,7 @@ public class RoadTrafficTests : TestBase
 		}
 	}
 
-	// J6 lane change: the new lane is kept when a later change is blocked and when the car is recycled,
+	// Lane change: the new lane is kept when a later change is blocked and when the car is recycled,
 	// and a change signalled at the recycle is dropped with its light.
 	[Fact]
 	public void ChangedLaneIsKeptThroughABlockedChangeAndARecycle()
@@ -205,7 +205,7 @@ public class RoadTrafficTests : TestBase
 		Assert.False(e.turnSignalRight.activeSelf);
 	}
 
-	// J6 recycle: beyond distance + 50 behind the player a car goes distance ahead, and the mirror.
+	// Recycle: beyond distance + 50 behind the player a car goes distance ahead, and the mirror.
 	[Theory]
 	[InlineData(-101, 150)]
 	[InlineData(-99, -99)]
@@ -219,7 +219,7 @@ public class RoadTrafficTests : TestBase
 		Assert.Equal(expected, car.transform.position.z, 0.01);
 	}
 
-	// J6 crash: a collision with the player (only) blinks both signals and stops the car.
+	// Crash: a collision with the player (only) blinks both signals and stops the car.
 	[Fact]
 	public void CollisionWithThePlayerStopsTheCarWithBothSignalsBlinking()
 	{
@@ -235,7 +235,7 @@ public class RoadTrafficTests : TestBase
 		Assert.Equal(0, Step(car));
 	}
 
-	// J7: the trigger lifts CurrentProps' car to yPosition, keeping x and z, unrotated.
+	// The trigger lifts CurrentProps' car to yPosition, keeping x and z, unrotated.
 	[Fact]
 	public void TriggerUnderTheRoadLiftsTheCarBackUp()
 	{

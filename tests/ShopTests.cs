@@ -18,7 +18,7 @@ public class ShopTests : TestBase
 
 	static void SetPoints(int points) => PlayerPrefs.SetInt("highwayracer_record", points);
 
-	// J14: game over banks the whole metres driven and resets them; the odometer and the cloud get the total.
+	// Game over banks the whole metres driven and resets them; the odometer and the cloud get the total.
 	[Fact]
 	public void GameOverBanksTheDistanceDriven()
 	{
@@ -60,7 +60,7 @@ public class ShopTests : TestBase
 		return button.GetComponent<CheckProductAndBuy>();
 	}
 
-	// J15: the price buys it (0 left, synced, collider off: a second tap charges nothing); one short: no-money menu, no change, still buyable.
+	// The price buys it (0 left, synced, collider off: a second tap charges nothing); one short: no-money menu, no change, still buyable.
 	[Theory]
 	[InlineData(ShopProductType.slowmotion, 300, 300)]
 	[InlineData(ShopProductType.nitro, 200, 200)]
@@ -96,7 +96,7 @@ public class ShopTests : TestBase
 		return track;
 	}
 
-	// J16: a test track is bought at its price (synced) or opens the no-money menu; selecting stores its index.
+	// A test track is bought at its price (synced) or opens the no-money menu; selecting stores its index.
 	[Fact]
 	public void TestTracksAreBoughtAndSelected()
 	{
@@ -125,7 +125,7 @@ public class ShopTests : TestBase
 		Assert.Equal("110", On(t2.boughtGO, t2.trackGO, t2.priceGO));
 	}
 
-	// J17: the slider's end opens the secret menu (closing resets it); only the exact code adds a million.
+	// The slider's end opens the secret menu (closing resets it); only the exact code adds a million.
 	[Fact]
 	public void SecretMenuAndCode()
 	{
