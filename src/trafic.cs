@@ -45,7 +45,7 @@ public class trafic : MonoBehaviour
     private float z, speed, currentspeed, x, xDefault;
     private int currentcar;
     private bool left, right;
-    private ColorRandom script;
+    private ColorRandom colorRandom;
     private TrafficLods trafficLods;
     public float turnLeftX, turnRightX;
     public bool canTurnLeft, canTurnRight;
@@ -80,21 +80,21 @@ public class trafic : MonoBehaviour
         x = xDefault;
         speed = Random.Range(speedmin, speedmax);
 
-        selectedgamecar c = currentProps.GetComponent<selectedgamecar>();
-        player = c.selectedCar;
+        selectedgamecar selectedGameCar = currentProps.GetComponent<selectedgamecar>();
+        player = selectedGameCar.selectedCar;
 
         for (int i = 0; i < carprefab.Length; i++)
         {
             carprefab[i].SetActive(false);
         }
 
-        int i2 = Random.Range(0, carprefab.Length);
-        carprefab[i2].SetActive(true);
-        trafficLods = carprefab[i2].GetComponent<TrafficLods>();
-        ElementsCar c2 = carprefab[i2].GetComponent<ElementsCar>();
-        stopSignals = c2.stopSignals;
-        turnSignalLeft = c2.turnSignalLeft;
-        turnSignalRight = c2.turnSignalRight;
+        int body = Random.Range(0, carprefab.Length);
+        carprefab[body].SetActive(true);
+        trafficLods = carprefab[body].GetComponent<TrafficLods>();
+        ElementsCar elements = carprefab[body].GetComponent<ElementsCar>();
+        stopSignals = elements.stopSignals;
+        turnSignalLeft = elements.turnSignalLeft;
+        turnSignalRight = elements.turnSignalRight;
     }
 
     /// <summary>
@@ -249,24 +249,24 @@ public class trafic : MonoBehaviour
                     carprefab[i].SetActive(false);
                 }
                 carprefab[currentcar].SetActive(true);
-                script = carprefab[currentcar].GetComponent<ColorRandom>();
-                script.action = true;
+                colorRandom = carprefab[currentcar].GetComponent<ColorRandom>();
+                colorRandom.action = true;
                 trafficLods = carprefab[currentcar].GetComponent<TrafficLods>();
-                ElementsCar c2 = carprefab[currentcar].GetComponent<ElementsCar>();
-                stopSignals = c2.stopSignals;
-                turnSignalLeft = c2.turnSignalLeft;
-                turnSignalRight = c2.turnSignalRight;
+                ElementsCar elements = carprefab[currentcar].GetComponent<ElementsCar>();
+                stopSignals = elements.stopSignals;
+                turnSignalLeft = elements.turnSignalLeft;
+                turnSignalRight = elements.turnSignalRight;
             }
             else
             {
                 carprefab[0].SetActive(true);
-                script = carprefab[0].GetComponent<ColorRandom>();
-                script.action = true;
+                colorRandom = carprefab[0].GetComponent<ColorRandom>();
+                colorRandom.action = true;
                 trafficLods = carprefab[0].GetComponent<TrafficLods>();
-                ElementsCar c2 = carprefab[0].GetComponent<ElementsCar>();
-                stopSignals = c2.stopSignals;
-                turnSignalLeft = c2.turnSignalLeft;
-                turnSignalRight = c2.turnSignalRight;
+                ElementsCar elements = carprefab[0].GetComponent<ElementsCar>();
+                stopSignals = elements.stopSignals;
+                turnSignalLeft = elements.turnSignalLeft;
+                turnSignalRight = elements.turnSignalRight;
             }
         }
 
@@ -296,24 +296,24 @@ public class trafic : MonoBehaviour
                     carprefab[i].SetActive(false);
                 }
                 carprefab[currentcar].SetActive(true);
-                script = carprefab[currentcar].GetComponent<ColorRandom>();
-                script.action = true;
+                colorRandom = carprefab[currentcar].GetComponent<ColorRandom>();
+                colorRandom.action = true;
                 trafficLods = carprefab[currentcar].GetComponent<TrafficLods>();
-                ElementsCar c2 = carprefab[currentcar].GetComponent<ElementsCar>();
-                stopSignals = c2.stopSignals;
-                turnSignalLeft = c2.turnSignalLeft;
-                turnSignalRight = c2.turnSignalRight;
+                ElementsCar elements = carprefab[currentcar].GetComponent<ElementsCar>();
+                stopSignals = elements.stopSignals;
+                turnSignalLeft = elements.turnSignalLeft;
+                turnSignalRight = elements.turnSignalRight;
             }
             else
             {
                 carprefab[0].SetActive(true);
-                script = carprefab[0].GetComponent<ColorRandom>();
-                script.action = true;
+                colorRandom = carprefab[0].GetComponent<ColorRandom>();
+                colorRandom.action = true;
                 trafficLods = carprefab[0].GetComponent<TrafficLods>();
-                ElementsCar c2 = carprefab[0].GetComponent<ElementsCar>();
-                stopSignals = c2.stopSignals;
-                turnSignalLeft = c2.turnSignalLeft;
-                turnSignalRight = c2.turnSignalRight;
+                ElementsCar elements = carprefab[0].GetComponent<ElementsCar>();
+                stopSignals = elements.stopSignals;
+                turnSignalLeft = elements.turnSignalLeft;
+                turnSignalRight = elements.turnSignalRight;
             }
         }
 
@@ -398,10 +398,10 @@ public class trafic : MonoBehaviour
 
         #region Wheels And Turn
 
-        foreach (var VARIABLE in wheels)
+        foreach (var wheel in wheels)
         {
             // Wheels spin 150 degrees per second for each speed unit.
-            VARIABLE.transform.Rotate(Time.deltaTime * currentspeed * 150, 0, 0);
+            wheel.transform.Rotate(Time.deltaTime * currentspeed * 150, 0, 0);
         }
 
         // seconds counts up while signalling; nothing moves sideways until it reaches
