@@ -32,12 +32,12 @@ public class CreateRoads : MonoBehaviour
 
     void Start()
     {
-        float zero = NumberOfRoads;
+        float roadCount = NumberOfRoads;
 
         // For an even count, integer N/2 makes the float division exactly 2, so the count is
         // raised to an odd number and has a true middle. For example, 6 / 3 = 2 becomes 7, while 7
         // / 3 = 2.33 stays 7. A count of 1 divides by 0 and gives infinity, not 2.
-        if(zero / (NumberOfRoads / 2) == 2)
+        if(roadCount / (NumberOfRoads / 2) == 2)
         {
             NumberOfRoads = NumberOfRoads+1;
         }
@@ -86,14 +86,14 @@ public class CreateRoads : MonoBehaviour
         // by the full ring length. With 5 roads, i = 0 moves module 3 (0 - 2 + 5).
         for (int i = 0; i <= NumberOfRoads-1; i++)
         {
-            int num = i - MiddleRoad;
+            int movedModule = i - MiddleRoad;
 
-            if(num < 0)
+            if(movedModule < 0)
             {
-                num = NumberOfRoads+ num;
+                movedModule = NumberOfRoads+ movedModule;
             }
 
-            transition[i].RoadForwardTransition.GetComponent<road_new>().ModuleChangeZ = transition[num].RoadModule;
+            transition[i].RoadForwardTransition.GetComponent<road_new>().ModuleChangeZ = transition[movedModule].RoadModule;
             transition[i].RoadForwardTransition.GetComponent<road_new>().zPositionAdd = RoadLenght * NumberOfRoads;
 
 
@@ -106,10 +106,6 @@ public class CreateRoads : MonoBehaviour
             if (otherAssign > NumberOfRoads - 1)
             {
                 otherAssign = NumberOfRoads - otherAssign;
-            }
-            else
-            {
-                otherAssign = otherAssign;
             }
             
             
@@ -129,14 +125,14 @@ public class CreateRoads : MonoBehaviour
         {
             // The mirror of the forward pass. Module i + MiddleRoad, wrapped, moves back by the
             // ring length, and the previous module's triggers are armed.
-            int num = i + MiddleRoad;
+            int movedModule = i + MiddleRoad;
 
-            if(num > NumberOfRoads-1)
+            if(movedModule > NumberOfRoads-1)
             {
-                num = num - NumberOfRoads;
+                movedModule = movedModule - NumberOfRoads;
             }
 
-            transition[i].RoadBackwardTransition.GetComponent<road_new>().ModuleChangeZ = transition[num].RoadModule;
+            transition[i].RoadBackwardTransition.GetComponent<road_new>().ModuleChangeZ = transition[movedModule].RoadModule;
             transition[i].RoadBackwardTransition.GetComponent<road_new>().zPositionAdd = RoadLenght * -NumberOfRoads;
 
 
@@ -147,10 +143,6 @@ public class CreateRoads : MonoBehaviour
             if (otherAssign < 0)
             {
                 otherAssign = NumberOfRoads + otherAssign;
-            }
-            else
-            {
-                otherAssign = otherAssign;
             }
             
             
