@@ -88,8 +88,8 @@ using UnityEngine;
                     // Converts pixels to inches and maps them against the screen width in inches.
                     // For example, with 400 dpi and a 1600 px width, an 80 px drag is 0.2 of 4
                     // inches = 0.05, giving 0.05 * xSpeed = 0.125 degrees.
-                    float deltaPercent = Mathf.Abs(deltaX)/((float)dpi);
-                    float lerpValue = Mathf.InverseLerp(0,screenSizeMax/((float)dpi), deltaPercent);
+                    float deltaPercent = Mathf.Abs(deltaX)/dpi;
+                    float lerpValue = Mathf.InverseLerp(0,screenSizeMax/dpi, deltaPercent);
                     Value = Mathf.Lerp(0, xSpeed, lerpValue);
 
                     if(deltaX<0)

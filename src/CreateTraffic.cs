@@ -86,9 +86,7 @@ public class CreateTraffic : MonoBehaviour
                 CarsModuleInstantiate.GetComponent<trafic>().turnLeftX = lanes[l].turnLeftX;
                 CarsModuleInstantiate.GetComponent<trafic>().turnRightX = lanes[l].turnRightX;
 			
-				int a= 0;
-				a = l;
-				CarsModuleInstantiate.GetComponent<trafic> ().currentLane = a;
+				CarsModuleInstantiate.GetComponent<trafic> ().currentLane = l;
 			}
 		}
 	}

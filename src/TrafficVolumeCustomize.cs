@@ -4,16 +4,14 @@ public class TrafficVolumeCustomize : MonoBehaviour {
 
 	public GameObject trackSelector;
 	private int trafficVolume;
-	private float _trafficVolume;
 	// Use this for initialization
 	void Start () {
 		trafficVolume = PlayerPrefs.GetInt("trafficvolume", 5);
 		// Traffic count is kept within 3 to 9; 5 is the default.
 		trafficVolume = Mathf.Clamp (trafficVolume, 3, 9);
-		_trafficVolume = trafficVolume;
 		// Slider mapping: value = n/7 - 0.429, so 3 gives about 0 and 9 about 0.857;
 		// TrafficVolumeChange inverts it.
-		gameObject.GetComponent<UISlider> ().value = (_trafficVolume) / 7f - 0.429f;
+		gameObject.GetComponent<UISlider> ().value = trafficVolume / 7f - 0.429f;
 		TrafficVolumeChange();
 	}
 	
