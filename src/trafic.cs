@@ -236,8 +236,9 @@ public class trafic : MonoBehaviour
             // A signalled, running or cancelled lane change is dropped, its lights off.
             turnSignalLeft.SetActive(false);
             turnSignalRight.SetActive(false);
-            turnLeft = turnRight = startChangeLane = isCancellChangeLane = false;
+            turnLeft = turnRight = startChangeLane = false;
             seconds = 0;
+            isCancellChangeLane = false;
             if (multipleCars)
             {
                 // Switching bodies also repoints the signal lights and the LOD target, which
