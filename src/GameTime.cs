@@ -10,7 +10,7 @@ public class GameTime : MonoBehaviour {
 	void Update () {
 		float daySeconds = dayCycleInMinutes * 60;
 		_timeOfDay = (_timeOfDay + Time.deltaTime) % daySeconds;
-		// The same arithmetic as TrackTimeCustomize, so the running clock and its label agree.
+		// Hours and whole minutes of a 24-hour day, as TrackTimeCustomize shows them on its label.
 		float oclock = _timeOfDay / daySeconds * 24;
 		float hours = Mathf.Floor(oclock);
 		float minutes = Mathf.Floor((oclock - hours) * 60);
